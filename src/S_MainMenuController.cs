@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections;
-using LZ4Sharp;
 
 public class S_MainMenuController : MonoInstance<S_MainMenuController> {
 	private void Awake()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HomeKey : MonoBehaviour
+{
+	public static bool handAd;
+}

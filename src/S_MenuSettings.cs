@@ -1,0 +1,3 @@
+public class S_MenuSettings : NewUIBase
+{
+}
