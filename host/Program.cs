@@ -14,6 +14,11 @@ public static class Program
 			Console.WriteLine("usage: dotnet run --project host -- menu|game");
 			return 2;
 		}
+		// PLATFORM=Android runs as an Android player, which talks to the activity stand-in.
+		if (Environment.GetEnvironmentVariable("PLATFORM") != null)
+		{
+			Application.platform = Enum.Parse<RuntimePlatform>(Environment.GetEnvironmentVariable("PLATFORM"));
+		}
 		if (args[0] == "menu")
 		{
 			Scenes.BuildMenu();

@@ -53,8 +53,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The world is 32 x 16 x 32 blocks around the origin: stone up to y 4, a pool of water east of
-	/// the spawn, a portal to the west, Plains west of x 2 and Desert from there; a tamed horse stands
+	/// The world is 32 x 16 x 32 blocks around the origin: stone up to y 4, water on it east of the
+	/// spawn, a portal to the west, Plains west of x 2 and Desert from there; a tamed horse stands
 	/// beside the player.
 	/// </summary>
 	public static S_EssePlayer BuildGame()
@@ -102,8 +102,11 @@ public static class Scenes
 				world.cytarenVib_Map.SetBiome(x, z, x < 18 ? 0 : 1);
 				for (int y = 0; y < 4; y++)
 				{
-					bool pool = y == 3 && x >= 20 && x < 23 && z >= 14 && z < 18;
-					world.cytarenVib_Map.SetBlock(x, y, z, pool ? BlockType.Water : BlockType.Stone);
+					world.cytarenVib_Map.SetBlock(x, y, z, BlockType.Stone);
+				}
+				if (x >= 20 && x < 23 && z >= 14 && z < 18)
+				{
+					world.cytarenVib_Map.SetBlock(x, 4, z, BlockType.Water);
 				}
 			}
 		}
@@ -111,7 +114,7 @@ public static class Scenes
 		world.portalController = Add<PortalController>("Portal", world);
 		world.portalController.portalPanel = Add<Transform>("PortalPanel", root, false).gameObject;
 		world.tamedEntityManager = world.gameObject.AddComponent<TamedEntityManager>();
-		world.tamedEntityManager.favorability[1] = 20f;
+		world.tamedEntityManager.favorability[1] = 10f;
 		EntityLiving horse = Add<EntityLiving>("Horse", null);
 		horse.entityID = 1;
 		horse.pos = new Vector3(2.5f, 4f, 2.5f);

@@ -641,6 +641,8 @@ public class Platform : MonoBehaviour
 			currentActivity = null;
 			return;
 		}
+		jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		if (initLock)
 		{
 			return;

@@ -125,7 +125,7 @@ public class S_MainMenuController : MonoInstance<S_MainMenuController> {
 
 	public void ShowVideoAd()
 	{
-        Platform.ShowVideoAd(gameObject.name, "GetVideoReward", gameObject);
+        Platform.ShowVideoAd(gameObject.name, "VideoBouns", gameObject);
 	}
 
 	private IEnumerator HideFakeLoading()
