@@ -162,24 +162,17 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in components.ToArray())
 			{
-				for (Type t = c.GetType(); t != null && !received; t = t.BaseType)
+				MethodInfo m = Engine.FindMethod(c.GetType(), methodName, args.Length);
+				if (m != null)
 				{
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					ParameterInfo[] ps = m.GetParameters();
+					object[] values = new object[ps.Length];
+					for (int i = 0; i < ps.Length; i++)
 					{
-						ParameterInfo[] ps = m.GetParameters();
-						if (m.Name != methodName || args.Length > ps.Length || args.Length < Array.FindAll(ps, p => !p.IsOptional).Length)
-						{
-							continue;
-						}
-						object[] values = new object[ps.Length];
-						for (int i = 0; i < ps.Length; i++)
-						{
-							values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
-						}
-						received = true;
-						Engine.Invoke(m, c, values);
-						break;
+						values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
 					}
+					received = true;
+					Engine.Invoke(m, c, values);
 				}
 			}
 			if (!received)
@@ -383,18 +376,27 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// <summary>Calls the message on the most derived class that declares it, private ones too.</summary>
 		internal static void Call(MonoBehaviour b, string method)
 		{
-			for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			MethodInfo m = FindMethod(b.GetType(), method, 0);
+			if (m != null)
 			{
-				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				Invoke(m, b, null);
+			}
+		}
+
+		/// <summary>The method of the most derived class that declares it, private ones too, that takes that many arguments.</summary>
+		internal static MethodInfo FindMethod(Type type, string name, int argCount)
+		{
+			for (Type t = type; t != null; t = t.BaseType)
+			{
+				MethodInfo m = Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), f => f.Name == name && argCount <= f.GetParameters().Length && argCount >= Array.FindAll(f.GetParameters(), p => !p.IsOptional).Length);
 				if (m != null)
 				{
-					Invoke(m, b, null);
-					return;
+					return m;
 				}
 			}
+			return null;
 		}
 
 		/// <summary>As in the engine, an exception is logged and the frame goes on.</summary>
