@@ -98,13 +98,20 @@ public static class Program
 		{
 			line += " (button off)";
 		}
-		if (sprite != null && !sprite.enabled)
+		if (sprite != null && !sprite.enabled || go.GetComponent<Renderer>() != null && !go.GetComponent<Renderer>().enabled)
 		{
 			line += " (hidden)";
 		}
 		if (audio != null)
 		{
 			line += audio.isPlaying ? " (sound playing)" : " (sound off)";
+		}
+		if (go.GetComponent<Animation>() != null)
+		{
+			foreach (AnimationState state in go.GetComponent<Animation>())
+			{
+				line += state.enabled ? string.Format(" [{0} time {1:F2} weight {2:F2}]", state.name, state.normalizedTime, state.weight) : string.Empty;
+			}
 		}
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++)

@@ -826,9 +826,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>Legacy animation: enabled states advance each frame; a Once clip stops at its end.</summary>
-	public class Animation : MonoBehaviour
+	public class Animation : MonoBehaviour, IEnumerable
 	{
 		private readonly List<AnimationState> states = new List<AnimationState>();
+
+		public IEnumerator GetEnumerator()
+		{
+			return states.GetEnumerator();
+		}
 
 		public AnimationState this[string name]
 		{
