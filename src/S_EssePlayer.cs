@@ -91,7 +91,7 @@ public class S_EssePlayer : Entity
 		{
 			velocity.y += 3f;
 			ResetAABB();
-			mainTr.localPosition -= Vector3.up * Height / 4f;
+			mainTr.localPosition -= Vector3.up * Height / 3f;
 			isRiding = false;
 			ridingEntity.ResetRidden();
 			ridingEntity = null;

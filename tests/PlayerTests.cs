@@ -181,8 +181,10 @@ public class PlayerTests
 		Assert.Equal("Summon", Scene.uiPlaying.txtMount.text);
 
 		tamed.favorability[1] = 5f;
+		Vector3 body = player.mainTr.localPosition;
 		player.Mount(horse);
 		player.Dismount();
+		Assert.Equal(body, player.mainTr.localPosition);
 		Assert.True(!player.isRiding && horse.CanBeRidden());
 		Assert.Equal(player.Height, player.aabb.MaxY - player.aabb.MinY, 3);
 	}
