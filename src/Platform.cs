@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -653,18 +654,18 @@ public class Platform : MonoBehaviour
 		if (!PlayerPrefs.HasKey("VideoAdLoginTime"))
 		{
 			PlayerPrefs.SetInt("VideoAdCount", 0);
-			PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.ToString());
+			PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 		}
 		else
 		{
 			string value = PlayerPrefs.GetString("VideoAdLoginTime");
-			// DateTime.Parse reads the string that DateTime.ToString wrote, both in the current
-			// culture. If the device culture changes between runs, the parse can throw.
-			TimeSpan timeSpan = DateTime.Now - DateTime.Parse(value);
+			// The time is written and read in the invariant culture, so a device culture change
+			// between runs does not break the parse.
+			TimeSpan timeSpan = DateTime.Now - DateTime.Parse(value, CultureInfo.InvariantCulture);
 			if (timeSpan.TotalHours >= 24.0)
 			{
 				PlayerPrefs.SetInt("VideoAdCount", 0);
-				PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.ToString());
+				PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 			}
 		}
 		initLock = true;

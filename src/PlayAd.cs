@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -73,7 +74,7 @@ public class PlayAd : MonoBehaviour
 		RiseSdkListener.OnRewardAdEvent -= new Action<RiseSdk.AdEventType, int, string>(GetFreeGem);
 		// Reloads the saved time. If nothing has been saved, it falls back to now, which means the
 		// cooldown is already over.
-		nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString()));
+		nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 	}
 
 	private void OnEnable()
@@ -87,7 +88,7 @@ public class PlayAd : MonoBehaviour
 	public static void SetLastWatchTime()
 	{
 		nextWatchDateTime = DateTime.Now.AddSeconds(collingDownTime);
-		PlayerPrefs.SetString(watchVideoTimeTag, nextWatchDateTime.ToString());
+		PlayerPrefs.SetString(watchVideoTimeTag, nextWatchDateTime.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public void ShowAd()
@@ -98,7 +99,7 @@ public class PlayAd : MonoBehaviour
 
 	private void Start()
 	{
-		nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString()));
+		nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 	}
 
 	private void Update()

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -23,10 +24,10 @@ public class PlatformTests
 		Assert.Equal(0, PlayerPrefs.GetInt("VideoAdCount", -1));
 
 		PlayerPrefs.SetInt("VideoAdCount", 3);
-		PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.AddHours(-23).ToString());
+		PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.AddHours(-23).ToString(CultureInfo.InvariantCulture));
 		Android();
 		Assert.Equal(3, PlayerPrefs.GetInt("VideoAdCount"));
-		PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.AddHours(-25).ToString());
+		PlayerPrefs.SetString("VideoAdLoginTime", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
 		Platform.PlatformInit();
 		Assert.Equal(3, PlayerPrefs.GetInt("VideoAdCount"));
 		Android();
