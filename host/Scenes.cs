@@ -130,13 +130,13 @@ public static class Scenes
 		player.hungerMgr = player.gameObject.AddComponent<cytarenClass_HungerHolder>();
 		player.mainTr = Add<Transform>("Body", player);
 		player.camTransform = Add<Transform>("Camera", player.mainTr);
-		player.animationCam = player.camTransform.gameObject.AddComponent<Animation>();
-		Clip(player.animationCam, "screenShake", 0.3f, WrapMode.Once);
-		player.handHolder_hh = Add<HandHolder>("HandHolder", player.camTransform);
-		player.handHolder_hh.itemId = 1;
-		player.handHolder_hh.durability = 60;
+		player.cameraAnimation = player.camTransform.gameObject.AddComponent<Animation>();
+		Clip(player.cameraAnimation, "screenShake", 0.3f, WrapMode.Once);
+		player.handHolder = Add<HandHolder>("HandHolder", player.camTransform);
+		player.handHolder.itemId = 1;
+		player.handHolder.durability = 60;
 
-		PlayerAnimationController hands = Add<PlayerAnimationController>("Hands", player.handHolder_hh);
+		PlayerAnimationController hands = Add<PlayerAnimationController>("Hands", player.handHolder);
 		hands.animRightHand = Add<Animation>("RightHand", hands);
 		Clip(hands.animRightHand, "handHolderIdle", 1f, WrapMode.Loop);
 		Clip(hands.animRightHand, "handHolderWalk", 0.8f, WrapMode.Loop);

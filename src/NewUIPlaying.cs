@@ -17,6 +17,6 @@ public class NewUIPlaying : NewUIBase
 
 	public void RefreshMagicButton()
 	{
-		txtMagic.text = ((int)MonoInstance<World>.instance.sochoVib_Man.skillMgr_SM.magic).ToString();
+		txtMagic.text = ((int)MonoInstance<World>.instance.sochoVib_Man.skillManager.magic).ToString();
 	}
 }

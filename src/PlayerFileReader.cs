@@ -116,7 +116,7 @@ public class PlayerFileReader
 				'\n'
 			};
 			string[] array = (Resources.Load("Player_Experience") as TextAsset).text.Trim().Split(separator);
-			SkillManager skillMgr_SM = MonoInstance<World>.instance.sochoVib_Man.skillMgr_SM;
+			SkillManager skillManager = MonoInstance<World>.instance.sochoVib_Man.skillManager;
 			// One header line plus 61 level rows. The second column of each row is the experience
 			// for that level.
 			if (array.Length != 62)
@@ -137,7 +137,7 @@ public class PlayerFileReader
 				}
 				array2[i - 1] = int.Parse(array3[1]);
 			}
-			skillMgr_SM.SetLevelUpExperience(array2);
+			skillManager.SetLevelUpExperience(array2);
 		}
 		catch (Exception ex)
 		{
@@ -173,7 +173,7 @@ public class PlayerFileReader
 			{
 				throw new IOException("Wrong data length");
 			}
-			SkillTree skillTree = MonoInstance<World>.instance.sochoVib_Man.skillMgr_SM.skillTree;
+			SkillTree skillTree = MonoInstance<World>.instance.sochoVib_Man.skillManager.skillTree;
 			for (int i = 0; i < 9; i++)
 			{
 				string skillName = string.Empty;

@@ -11,14 +11,12 @@ public class S_EssePlayer : Entity
 
 	[FormerlySerializedAs("uiPlayerStatus")]
 	public NewUIPlayerStatus manStatus;
-	[FormerlySerializedAs("handHolder")]
-	public HandHolder handHolder_hh;
+	public HandHolder handHolder;
 	[FormerlySerializedAs("armorManager")]
 	public cytarenClass_ArmorMgr armorMgr;
 	[FormerlySerializedAs("trCamera")]
 	public Transform camTransform;
-	[FormerlySerializedAs("skillManager")]
-	public SkillManager skillMgr_SM;
+	public SkillManager skillManager;
 	[FormerlySerializedAs("mainTransform")]
 	public Transform mainTr;
 	private int health;
@@ -30,8 +28,7 @@ public class S_EssePlayer : Entity
 	private int oxygen;
 	private Regulator oxygenTickTimer;
 	private bool isDrowned;
-	[FormerlySerializedAs("currentBiomeID")]
-	public int curIDBiome;
+	public int currentBiomeID;
 	public bool isDoubleJumped;
 	private float lastDamageTime;
 	private float lastEnemyDamageTime;
@@ -39,8 +36,7 @@ public class S_EssePlayer : Entity
 	public bool isRiding;
 	[HideInInspector]
 	public EntityLiving ridingEntity;
-	[FormerlySerializedAs("cameraAnimation")]
-	public Animation animationCam;
+	public Animation cameraAnimation;
 	[FormerlySerializedAs("buffController")]
 	public EntityPlayerBuffController buffMgr;
 	private bool isOnPortal;
@@ -77,8 +73,8 @@ public class S_EssePlayer : Entity
 		oxygenTickTimer = new Regulator(1f);
 		isDrowned = false;
 		isRiding = false;
-		skillMgr_SM = new SkillManager(manStatus);
-		skillMgr_SM.Init();
+		skillManager = new SkillManager(manStatus);
+		skillManager.Init();
 		buffMgr = new EntityPlayerBuffController(this);
 		manStatus.SetHealthLevel(health);
 		manStatus.SetDefenseLevel(defense);
@@ -101,7 +97,7 @@ public class S_EssePlayer : Entity
 
 	public Vector3 GetBackPositionForSummoning()
 	{
-		Vector3 forward = handHolder_hh.transform.forward;
+		Vector3 forward = handHolder.transform.forward;
 		forward.y = 0f;
 		Vector3 backPos = pos - forward.normalized * 3f;
 		World world = MonoInstance<World>.instance;
@@ -111,7 +107,7 @@ public class S_EssePlayer : Entity
 
 	public float GetDamage()
 	{
-		return baseDamage + handHolder_hh.state.GetAdditionDamage();
+		return baseDamage + handHolder.state.GetAdditionDamage();
 	}
 
 	private void GetFreeCoin(RiseSdk.AdEventType result, int rewardId, string tag)	//광고를 보고 새 목숨을 받음(보석을 쓰는 것대신 광고를 볼 경우)
@@ -136,9 +132,9 @@ public class S_EssePlayer : Entity
 	{
 		if (!isRiding)
 		{
-			return jumpSpeed * skillMgr_SM.JumpSpeedUp;
+			return jumpSpeed * skillManager.JumpSpeedUp;
 		}
-		return ridingEntity.ridingJumpSpeed * skillMgr_SM.JumpSpeedUp;
+		return ridingEntity.ridingJumpSpeed * skillManager.JumpSpeedUp;
 	}
 
 	public float GetRealHealth()
@@ -246,10 +242,10 @@ public class S_EssePlayer : Entity
 	{
 		// Exhaustion per action comes from actionExhuastion indexed by the PlayerAction value, so
 		// the enum order must match that table and its eight entries.
-		hungerMgr.AddFoodExhuastion(actionExhuastion[(int)playerAction] * times * skillMgr_SM.HungerExhuastionReduce);
+		hungerMgr.AddFoodExhuastion(actionExhuastion[(int)playerAction] * times * skillManager.HungerExhuastionReduce);
 		if (playerAction == PlayerAction.Dig || playerAction == PlayerAction.Attack)
 		{
-			handHolder_hh.ReduceToolDurability();
+			handHolder.ReduceToolDurability();
 		}
 	}
 
@@ -285,11 +281,11 @@ public class S_EssePlayer : Entity
 		}
 		if (isRiding && damageType == DamageType.Fall && ridingEntity != null)
 		{
-			amount *= ridingEntity.fallDamageReduceRatio * skillMgr_SM.FallDamageReduce;
+			amount *= ridingEntity.fallDamageReduceRatio * skillManager.FallDamageReduce;
 		}
 		else if (damageType == DamageType.Fall)
 		{
-			amount *= skillMgr_SM.FallDamageReduce;
+			amount *= skillManager.FallDamageReduce;
 		}
 		if (damageType == DamageType.Entity)
 		{
@@ -312,7 +308,7 @@ public class S_EssePlayer : Entity
 		realHealth = Mathf.Max(realHealth - amount, 0f);
 		health = Mathf.Clamp(Mathf.CeilToInt(realHealth), 0, maxHealth);
 		lastDamageTime = MonoInstance<TimeManager>.instance.time;
-		animationCam.Play("screenShake");
+		cameraAnimation.Play("screenShake");
 		// In the tutorial health can reach zero without OnDie, so the revive screen never opens
 		// there.
 		if (!MonoInstance<World>.instance.isTutorial && health <= 0)
@@ -331,7 +327,7 @@ public class S_EssePlayer : Entity
 	{
 		MonoInstance<AudioManager>.instance.PlayPlayerDeathAudio();
 		MonoInstance<GameSceneController>.instance.ShowRevive();
-		handHolder_hh.state.InterruptCurrentAction();
+		handHolder.state.InterruptCurrentAction();
 		deadRotation = deadRotationList[UnityEngine.Random.Range(0, deadRotationList.Length)];
 	}
 
@@ -363,10 +359,10 @@ public class S_EssePlayer : Entity
 		health = Mathf.Clamp(Mathf.CeilToInt(realHealth), 0, maxHealth);
 		manStatus.SetHealthLevel(health);
 		hungerMgr.OnRecoveryAll();
-		oxygen = skillMgr_SM.MaxOxygenLevel;
+		oxygen = skillManager.MaxOxygenLevel;
 		oxygenTickTimer.Reset();
 		manStatus.SetOxygen(oxygen);
-		skillMgr_SM.RecoveryMagic(skillMgr_SM.maxMagic);
+		skillManager.RecoveryMagic(skillManager.maxMagic);
 	}
 
 	public void OnRespawn()
@@ -484,7 +480,7 @@ public class S_EssePlayer : Entity
 	protected override void StartInternal()
 	{
 		isInAir = false;
-		oxygen = skillMgr_SM.MaxOxygenLevel;
+		oxygen = skillManager.MaxOxygenLevel;
 		manStatus.SetOxygen(oxygen);
 		lastEnemyDamageTime = -100f;
 	}
@@ -532,7 +528,7 @@ public class S_EssePlayer : Entity
 		{
 			isDrowned = false;
 			oxygenTickTimer.Reset();
-			oxygen = skillMgr_SM.MaxOxygenLevel;
+			oxygen = skillManager.MaxOxygenLevel;
 			manStatus.SetOxygen(oxygen);
 			MonoInstance<AudioManager>.instance.StopSwimSound();
 		}
@@ -557,8 +553,8 @@ public class S_EssePlayer : Entity
 		// The block position is shifted by centerAxis into map coordinates before lookup.
 		if (!IsDead && world.cytarenVib_Map.IsBlockExist(blockPos.x, blockPos.y, blockPos.z))
 		{
-			curIDBiome = world.cytarenVib_Map.GetBiomeAt(blockPos.x, blockPos.z);
-			MonoInstance<GameSceneController>.instance.uiPlaying.txtBiome.text = Biome.biomeList[curIDBiome].name;
+			currentBiomeID = world.cytarenVib_Map.GetBiomeAt(blockPos.x, blockPos.z);
+			MonoInstance<GameSceneController>.instance.uiPlaying.txtBiome.text = Biome.biomeList[currentBiomeID].name;
 			BlockType blockType = world.cytarenVib_Map.GetBlockType(blockPos.x, blockPos.y, blockPos.z);
 			if (blockType == BlockType.PortalSpace || (blockType == BlockType.Portal && world.cytarenVib_Map.GetBlockMetaData(blockPos.x, blockPos.y, blockPos.z) > 0))
 			{
@@ -575,7 +571,7 @@ public class S_EssePlayer : Entity
 				isOnPortal = false;
 			}
 		}
-		skillMgr_SM.UpdateTimer(Time.deltaTime);
+		skillManager.UpdateTimer(Time.deltaTime);
 		buffMgr.Update();
 		MonoInstance<GameSceneController>.instance.uiPlaying.RefreshMagicButton();
 	}
@@ -604,9 +600,9 @@ public class S_EssePlayer : Entity
 			// Water wins over drawing a weapon: swim speed is half, times the skill bonus.
 			if (isInWater || isOnWater)
 			{
-				return 0.5f * skillMgr_SM.SwimSpeedUp;
+				return 0.5f * skillManager.SwimSpeedUp;
 			}
-			if (handHolder_hh.state.NeedReduceSpeed())
+			if (handHolder.state.NeedReduceSpeed())
 			{
 				return DRAW_SPEED_REDUCE;
 			}

@@ -35,7 +35,7 @@ public class PlayerTests
 		player.OnDamage(DamageType.Entity, 5f);
 		Assert.Equal(16f, player.GetRealHealth());
 		Assert.Equal(49, player.armorMgr.durability[0]);
-		Assert.True(player.animationCam.IsPlaying("screenShake"));
+		Assert.True(player.cameraAnimation.IsPlaying("screenShake"));
 		Assert.Equal(new Vector3(1.5f, 1.5f, 1f), Scene.uiGainMagic.transform.localScale);
 		player.OnDamage(DamageType.Entity, 5f);
 		Assert.Equal(16f, player.GetRealHealth());
@@ -54,7 +54,7 @@ public class PlayerTests
 		Assert.Equal(1f, player.GetRealHealth());
 
 		player.ResetHealth(20f);
-		player.skillMgr_SM.skillTree.passiveSkills[3].level = 5;
+		player.skillManager.skillTree.passiveSkills[3].level = 5;
 		player.OnDamage(DamageType.Fall, 4f);
 		Assert.Equal(18f, player.GetRealHealth());
 	}
@@ -137,10 +137,10 @@ public class PlayerTests
 		player.SetVelocityByInput(Vector3.forward, camera);
 		Assert.Equal(20f, player.velocity.z);
 		player.flyState = PlayerFlyState.nofly;
-		player.handHolder_hh.state = new HoldBowState(player.handHolder_hh) { isDrawing = true };
+		player.handHolder.state = new HoldBowState(player.handHolder) { isDrawing = true };
 		player.SetVelocityByInput(Vector3.forward, camera);
 		Assert.Equal(0.4f, player.velocity.z, 4);
-		player.handHolder_hh.state.InterruptCurrentAction();
+		player.handHolder.state.InterruptCurrentAction();
 		camera.localRotation = Quaternion.Euler(0f, 90f, 0f);
 		player.SetVelocityByInput(Vector3.forward, camera);
 		Assert.Equal(4f, player.velocity.x, 4);
@@ -243,8 +243,8 @@ public class PlayerTests
 		S_EssePlayer player = Play.Game();
 		Assert.Equal(5f, player.GetDamage());
 		player.OnActionComplete(PlayerAction.Dig);
-		Assert.Equal(59, player.handHolder_hh.durability);
-		player.handHolder_hh.durability = 1;
+		Assert.Equal(59, player.handHolder.durability);
+		player.handHolder.durability = 1;
 		player.OnActionComplete(PlayerAction.Attack);
 		Assert.Equal(1f, player.GetDamage());
 		Assert.Equal(0.325f, player.hungerMgr.foodExhaustion, 3);
@@ -252,9 +252,9 @@ public class PlayerTests
 		player.ResetHealth(10f);
 		player.OnRecovery(2.5f);
 		Assert.Equal("13", player.manStatus.txtHealth.text);
-		player.skillMgr_SM.magic = 0f;
+		player.skillManager.magic = 0f;
 		player.OnRecoveryAll();
 		Assert.Equal(20f, player.GetRealHealth());
-		Assert.Equal(100f, player.skillMgr_SM.magic);
+		Assert.Equal(100f, player.skillManager.magic);
 	}
 }
