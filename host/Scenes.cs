@@ -37,17 +37,17 @@ public static class Scenes
 
 		S_MenuAccomplish accomplish = Add<S_MenuAccomplish>("Achievements", root);
 		accomplish.menuScrollView = Add<UIScrollView>("List", accomplish);
-		accomplish.firstListPostion = Add<Transform>("FirstPos", accomplish.menuScrollView);
+		accomplish.listFirstPos = Add<Transform>("FirstPos", accomplish.menuScrollView);
 		accomplish.accomplishListOffset = -100f;
-		accomplish.TweenScale_ts = accomplish.gameObject.AddComponent<TweenScale>();
-		accomplish.TweenScale_ts.from = new Vector3(0.5f, 0.5f, 1f);
+		accomplish.scaleTweener = accomplish.gameObject.AddComponent<TweenScale>();
+		accomplish.scaleTweener.from = new Vector3(0.5f, 0.5f, 1f);
 		// The prefab is an asset, not part of the screen: it waits under an inactive holder.
 		UIAchievementEntry entry = Add<UIAchievementEntry>("Entry", Add<Transform>("Prefabs", null, false));
 		entry.btClaim = entry.gameObject.AddComponent<UIButton>();
 		entry.txtName = Add<UILabel>("Name", entry);
 		entry.txtProgress = Add<UILabel>("Progress", entry);
 		entry.txtLevel = Add<UILabel>("Level", entry);
-		accomplish.accomplishEnteryPrefab = entry.gameObject;
+		accomplish.achievementEntryPrefab = entry.gameObject;
 		menu.menuAccomplish = accomplish;
 		return menu;
 	}

@@ -41,10 +41,10 @@ public class S_MenuAccomplish : NewUIBase
 				uiAchievementEntrys = new UIAchievementEntry[manager.achievementArray.Length];
 				for (int i = 0; i < uiAchievementEntrys.Length; i++)
 				{
-					GameObject itemObject = NGUITools.AddChild(menuScrollView.gameObject, accomplishEnteryPrefab);
+					GameObject itemObject = NGUITools.AddChild(menuScrollView.gameObject, achievementEntryPrefab);
 					// Each row is set accomplishListOffset below the one before it, counting from
-					// firstListPostion.
-					itemObject.transform.localPosition = firstListPostion.localPosition + new Vector3(0, accomplishListOffset * i, 0);
+					// listFirstPos.
+					itemObject.transform.localPosition = listFirstPos.localPosition + new Vector3(0, accomplishListOffset * i, 0);
 					UIAchievementEntry entry = itemObject.GetComponent<UIAchievementEntry>();
 					entry.uiAchievement = this;
 					uiAchievementEntrys[i] = entry;
@@ -75,21 +75,18 @@ public class S_MenuAccomplish : NewUIBase
 		RefreshAchievement();
 
 		menuScrollView.ResetPosition();
-		TweenScale_ts.ResetToBeginning();
-		TweenScale_ts.PlayForward();
+		scaleTweener.ResetToBeginning();
+		scaleTweener.PlayForward();
 	}
 
 	[FormerlySerializedAs("scrollView")]
 	public UIScrollView menuScrollView;
-	[FormerlySerializedAs("listFirstPos")]
-	public Transform firstListPostion;
+	public Transform listFirstPos;
 	public Transform listSecondPos;
 	[FormerlySerializedAs("listOffset")]
-	public float accomplishListOffset;					// view address calc scaling
-	[FormerlySerializedAs("achievementEntryPrefab")]
-	public GameObject accomplishEnteryPrefab;
-	[FormerlySerializedAs("scaleTweener")]
-	public TweenScale TweenScale_ts;
+	public float accomplishListOffset;
+	public GameObject achievementEntryPrefab;
+	public TweenScale scaleTweener;
 	private UIAchievementEntry[] uiAchievementEntrys;
 
 	private bool hasInited;
