@@ -71,7 +71,7 @@ public class PlayAd : MonoBehaviour
 
 	private void OnDisable()
 	{
-		RiseSdkListener.OnRewardAdEvent -= new Action<RiseSdk.AdEventType, int, string>(GetFreeGem);
+		RiseSdkListener.OnRewardAdEvent -= GetFreeGem;
 		// Reloads the saved time. If nothing has been saved, it falls back to now, which means the
 		// cooldown is already over.
 		nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
@@ -81,8 +81,8 @@ public class PlayAd : MonoBehaviour
 	{
 		// Removes the handler before adding it, so enabling the object twice never subscribes it
 		// twice, which would grant the gems twice.
-		RiseSdkListener.OnRewardAdEvent -= new Action<RiseSdk.AdEventType, int, string>(GetFreeGem);
-		RiseSdkListener.OnRewardAdEvent += new Action<RiseSdk.AdEventType, int, string>(GetFreeGem);
+		RiseSdkListener.OnRewardAdEvent -= GetFreeGem;
+		RiseSdkListener.OnRewardAdEvent += GetFreeGem;
 	}
 
 	public static void SetLastWatchTime()

@@ -68,11 +68,9 @@ public class PlayerAnimationController : MonoBehaviour
 	/// </summary>
 	public void PlayDrawAnimation()
 	{
-		Renderer[] array = arrowRenderer;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < arrowRenderer.Length; i++)
 		{
-			Renderer renderer = array[i];
-			renderer.enabled = true;
+			arrowRenderer[i].enabled = true;
 		}
 		animDraw.enabled = true;
 		animDraw.weight = 1f;
@@ -112,11 +110,9 @@ public class PlayerAnimationController : MonoBehaviour
 
 	public void StopDrawAnimation()
 	{
-		Renderer[] array = arrowRenderer;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < arrowRenderer.Length; i++)
 		{
-			Renderer renderer = array[i];
-			renderer.enabled = false;
+			arrowRenderer[i].enabled = false;
 		}
 		animRightHand.Stop(drawAnimName);
 		animIdle.enabled = true;

@@ -117,7 +117,7 @@ public class S_EssePlayer : Entity
 			// Only reward id 1, the id PlayAD requests, revives the player.
 			if (rewardId == 1)
 			{
-                this.OnReviveByAd();
+                OnReviveByAd();
 			}
 
 			Debug.LogError("success: free coin " + rewardId);
@@ -346,7 +346,7 @@ public class S_EssePlayer : Entity
 	{
 		if (health < maxHealth)
 		{
-			realHealth = Mathf.Min(realHealth + amount, (float)maxHealth);
+			realHealth = Mathf.Min(realHealth + amount, maxHealth);
 			health = Mathf.Clamp(Mathf.CeilToInt(realHealth), 0, maxHealth);
 			manStatus.SetHealthLevel(health);
 		}
@@ -378,7 +378,7 @@ public class S_EssePlayer : Entity
 	{
 		// The gem price doubles with each revive: DeadNumber starts at 1 in Start, so 2, then 4, 6
 		// and so on.
-		MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_revive"], DeadNumber * 2, MoneyType.Gem, new PurchaseCallBack(ReviveCallBack), JumpType.Revive);
+		MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_revive"], DeadNumber * 2, MoneyType.Gem, ReviveCallBack, JumpType.Revive);
 	}
 
 	public void OnReviveByAd()

@@ -145,9 +145,9 @@ public class S_MainMenuController : MonoInstance<S_MainMenuController> {
 		{
 			// Screens taller than 16:9 get a taller manualHeight so that the full 1280 width fits;
 			// e.g. 1080x2340 gives 1280/1080*2340 = 2773.
-			if ((((float)Screen.height) / ((float)Screen.width)) > (((float)height) / ((float)width)))
+			if ((float)Screen.height / Screen.width > (float)height / width)
 			{
-				menuRoot.manualHeight = Mathf.RoundToInt((((float)width) / ((float)Screen.width)) * ((float)Screen.height));
+				menuRoot.manualHeight = Mathf.RoundToInt((float)width / Screen.width * Screen.height);
 			}
 			else
 			{
