@@ -22,34 +22,26 @@ public class PlayerFileReader
 	{
 		try
 		{
-			char[] separator = new char[]
-			{
-				'\n'
-			};
 			// The file must have exactly one header line and four data lines. The second and third
 			// columns of each data line are passed to HoldBowState.
-			string[] array = (Resources.Load("Player_Arrow") as TextAsset).text.Trim().Split(separator);
-			if (array.Length != 5)
+			string[] lines = (Resources.Load(PLAYER_ARROW_FILE_NAME) as TextAsset).text.Trim().Split('\n');
+			if (lines.Length != 5)
 			{
 				throw new IOException("Wrong data length");
 			}
-			float[] array2 = new float[4];
-			float[] array3 = new float[4];
-			for (int i = 1; i < array.Length; i++)
+			float[] damage = new float[4];
+			float[] speed = new float[4];
+			for (int i = 1; i < lines.Length; i++)
 			{
-				char[] separator2 = new char[]
-				{
-					','
-				};
-				string[] array4 = array[i].Trim().Split(separator2);
-				if (array4.Length != 3)
+				string[] columns = lines[i].Trim().Split(',');
+				if (columns.Length != 3)
 				{
 					throw new IOException("Wrong data length");
 				}
-				array2[i - 1] = float.Parse(array4[1]);
-				array3[i - 1] = float.Parse(array4[2]);
+				damage[i - 1] = float.Parse(columns[1]);
+				speed[i - 1] = float.Parse(columns[2]);
 			}
-			HoldBowState.InitializeArrow(array2, array3);
+			HoldBowState.InitializeArrow(damage, speed);
 		}
 		catch (Exception ex)
 		{
@@ -63,41 +55,33 @@ public class PlayerFileReader
 	{
 		try
 		{
-			char[] separator = new char[]
-			{
-				'\n'
-			};
-			string[] array = (Resources.Load("Player_Buff") as TextAsset).text.Trim().Split(separator);
-			if (array.Length != 16)
+			string[] lines = (Resources.Load(PLAYER_BUFF_FILE_NAME) as TextAsset).text.Trim().Split('\n');
+			if (lines.Length != 16)
 			{
 				throw new IOException("Wrong data length");
 			}
 			// Three buffs with five levels each, read from lines 1 to 15. Index 0 of each array is
 			// left at 0, so the level number can be used as the index. The third buff passes only
 			// its last column to Init.
-			float[][] array2 = new float[3][];
-			float[][] array3 = new float[3][];
+			float[][] durations = new float[3][];
+			float[][] values = new float[3][];
 			for (int i = 0; i < 3; i++)
 			{
-				array2[i] = new float[6];
-				array3[i] = new float[6];
+				durations[i] = new float[6];
+				values[i] = new float[6];
 				for (int j = 0; j < 5; j++)
 				{
-					int num = j + 1 + i * 5;
-					char[] separator2 = new char[]
-					{
-						','
-					};
-					string[] array4 = array[num].Trim().Split(separator2);
-					if (array4.Length != 4)
+					int row = j + 1 + i * 5;
+					string[] columns = lines[row].Trim().Split(',');
+					if (columns.Length != 4)
 					{
 						throw new IOException("Wrong data length");
 					}
-					array2[i][j + 1] = float.Parse(array4[2]);
-					array3[i][j + 1] = float.Parse(array4[3]);
+					durations[i][j + 1] = float.Parse(columns[2]);
+					values[i][j + 1] = float.Parse(columns[3]);
 				}
 			}
-			BuffAttributes.Init(array2[0], array3[0], array2[1], array3[1], array3[2]);
+			BuffAttributes.Init(durations[0], values[0], durations[1], values[1], values[2]);
 		}
 		catch (Exception ex)
 		{
@@ -111,33 +95,25 @@ public class PlayerFileReader
 	{
 		try
 		{
-			char[] separator = new char[]
-			{
-				'\n'
-			};
-			string[] array = (Resources.Load("Player_Experience") as TextAsset).text.Trim().Split(separator);
+			string[] lines = (Resources.Load(PLAYER_EXPERIENCE_FILE_NAME) as TextAsset).text.Trim().Split('\n');
 			SkillManager skillManager = MonoInstance<World>.instance.sochoVib_Man.skillManager;
 			// One header line plus 61 level rows. The second column of each row is the experience
 			// for that level.
-			if (array.Length != 62)
+			if (lines.Length != 62)
 			{
 				throw new IOException("Wrong data length");
 			}
-			int[] array2 = new int[61];
-			for (int i = 1; i < array.Length; i++)
+			int[] experience = new int[61];
+			for (int i = 1; i < lines.Length; i++)
 			{
-				char[] separator2 = new char[]
-				{
-					','
-				};
-				string[] array3 = array[i].Trim().Split(separator2);
-				if (array3.Length != 2)
+				string[] columns = lines[i].Trim().Split(',');
+				if (columns.Length != 2)
 				{
 					throw new IOException("Wrong data length");
 				}
-				array2[i - 1] = int.Parse(array3[1]);
+				experience[i - 1] = int.Parse(columns[1]);
 			}
-			skillManager.SetLevelUpExperience(array2);
+			skillManager.SetLevelUpExperience(experience);
 		}
 		catch (Exception ex)
 		{
@@ -150,26 +126,18 @@ public class PlayerFileReader
 	public static bool SetPlayerAttribute()
 	{
 		// Stops at the first table that fails, so any table after it is not loaded.
-		return SetArrowAttribute() && SetBuffAttribute() && (SetSkill() && SetExperience());
+		return SetArrowAttribute() && SetBuffAttribute() && SetSkill() && SetExperience();
 	}
 
 	private static bool SetSkill()
 	{
 		try
 		{
-			char[] separator = new char[]
-			{
-				'\n'
-			};
-			string[] array = (Resources.Load("Player_Combat_Skill") as TextAsset).text.Trim().Split(separator);
-			char[] separator2 = new char[]
-			{
-				'\n'
-			};
-			string[] array2 = (Resources.Load("Player_Passive_Skill") as TextAsset).text.Trim().Split(separator2);
+			string[] combatLines = (Resources.Load(PLAYER_COMBAT_SKILL_FILE_NAME) as TextAsset).text.Trim().Split('\n');
+			string[] passiveLines = (Resources.Load(PLAYER_PASSIVE_SKILL_FILE_NAME) as TextAsset).text.Trim().Split('\n');
 			// The combat file holds 9 skills of 5 levels each after the header, which makes 46
 			// lines. The passive file holds 6 skills of 5 levels each, which makes 31 lines.
-			if (array.Length != 46 || array2.Length != 31)
+			if (combatLines.Length != 46 || passiveLines.Length != 31)
 			{
 				throw new IOException("Wrong data length");
 			}
@@ -178,68 +146,60 @@ public class PlayerFileReader
 			{
 				string skillName = string.Empty;
 				string description = string.Empty;
-				float[] array3 = new float[6];
-				int[] array4 = new int[6];
-				float[] array5 = new float[6];
-				int[] array6 = new int[6];
-				float[] array7 = new float[6];
-				int[] array8 = new int[6];
+				float[] damage = new float[6];
+				int[] unlockLevel = new int[6];
+				float[] range = new float[6];
+				int[] magicCost = new int[6];
+				float[] coolDown = new float[6];
+				int[] skillPoint = new int[6];
 				for (int j = 0; j < 5; j++)
 				{
-					int num = j + 1 + i * 5;
-					char[] separator3 = new char[]
-					{
-						','
-					};
-					string[] array9 = array[num].Trim().Split(separator3);
-					if (array9.Length != 9)
+					int row = j + 1 + i * 5;
+					string[] columns = combatLines[row].Trim().Split(',');
+					if (columns.Length != 9)
 					{
 						throw new IOException("Wrong data length");
 					}
-					skillName = array9[0].ToUpper();
+					skillName = columns[0].ToUpper();
 					// Inside a description, # stands for a comma, because the comma already
 					// separates the columns.
-					description = array9[7].Replace('#', ',');
-					array3[j + 1] = float.Parse(array9[2]);
-					array5[j + 1] = float.Parse(array9[3]);
-					array6[j + 1] = int.Parse(array9[4]);
-					array7[j + 1] = float.Parse(array9[5]);
-					array4[j + 1] = int.Parse(array9[6]);
-					array8[j + 1] = int.Parse(array9[8]);
+					description = columns[7].Replace('#', ',');
+					damage[j + 1] = float.Parse(columns[2]);
+					range[j + 1] = float.Parse(columns[3]);
+					magicCost[j + 1] = int.Parse(columns[4]);
+					coolDown[j + 1] = float.Parse(columns[5]);
+					unlockLevel[j + 1] = int.Parse(columns[6]);
+					skillPoint[j + 1] = int.Parse(columns[8]);
 				}
 				// Skill i goes to route i/3 and slot i%3. For example, skill 4 lands in route 1,
 				// slot 1. The name and description are taken from the skill's last level row.
-				skillTree.combatSkills.routes[i / 3][i % 3].SetNode(skillName, description, array3, array4, array7, array6, array5, array8);
+				skillTree.combatSkills.routes[i / 3][i % 3].SetNode(skillName, description, damage, unlockLevel, coolDown, magicCost, range, skillPoint);
 			}
 			for (int k = 0; k < 6; k++)
 			{
-				string skillName2 = string.Empty;
-				string description2 = string.Empty;
-				float[] array10 = new float[6];
-				int[] array11 = new int[6];
-				int[] array12 = new int[6];
+				string skillName = string.Empty;
+				string description = string.Empty;
+				float[] values = new float[6];
+				int[] unlockLevel = new int[6];
+				int[] skillPoint = new int[6];
 				// For passive skills, level 0 gets a value of 1 while the other arrays keep 0 at
 				// index 0.
-				array10[0] = 1f;
+				values[0] = 1f;
 				for (int l = 0; l < 5; l++)
 				{
-					int num2 = l + 1 + k * 5;
-					char[] separator4 = new char[]
-					{
-						','
-					};
-					string[] array13 = array2[num2].Trim().Split(separator4);
-					if (array13.Length != 6)
+					int row = l + 1 + k * 5;
+					string[] columns = passiveLines[row].Trim().Split(',');
+					if (columns.Length != 6)
 					{
 						throw new IOException("Wrong data length");
 					}
-					skillName2 = array13[0].ToUpper();
-					description2 = array13[4].Replace('#', ',');
-					array10[l + 1] = float.Parse(array13[2]);
-					array11[l + 1] = int.Parse(array13[3]);
-					array12[l + 1] = int.Parse(array13[5]);
+					skillName = columns[0].ToUpper();
+					description = columns[4].Replace('#', ',');
+					values[l + 1] = float.Parse(columns[2]);
+					unlockLevel[l + 1] = int.Parse(columns[3]);
+					skillPoint[l + 1] = int.Parse(columns[5]);
 				}
-				skillTree.passiveSkills[k].SetNode(skillName2, description2, array10, array11, array12);
+				skillTree.passiveSkills[k].SetNode(skillName, description, values, unlockLevel, skillPoint);
 			}
 		}
 		catch (Exception ex)
