@@ -14,7 +14,7 @@ public class PlayAd : MonoBehaviour
 	public UILabel TimeText;
 	public UISprite imgGem;
 	private static string watchVideoTimeTag = "watchVideoTime";
-	private static float collingDownTime = 300f;
+	private static float coolingDownTime = 300f;
 	public int rewardGemNum;
 
 	public void DisplayShowAd()
@@ -87,7 +87,7 @@ public class PlayAd : MonoBehaviour
 
 	public static void SetLastWatchTime()
 	{
-		nextWatchDateTime = DateTime.Now.AddSeconds(collingDownTime);
+		nextWatchDateTime = DateTime.Now.AddSeconds(coolingDownTime);
 		PlayerPrefs.SetString(watchVideoTimeTag, nextWatchDateTime.ToString(CultureInfo.InvariantCulture));
 	}
 
